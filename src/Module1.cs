@@ -1,0 +1,794 @@
+using b;
+using Microsoft.VisualC;
+using DortaLin;
+using System;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing.Printing;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+
+internal partial class Module1
+{
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* _getFiberPtrId();
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void _amsg_exit(int _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern void __security_init_cookie();
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void Sleep(uint _0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void hv(string _0, Exception _1);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void hv(string _0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void hw();
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void hx(Exception _0, Exception _1);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void hy(EventHandler _0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void _cexit();
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void terminate();
+
+	[DllImport("", EntryPoint="??0?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@ABU?$_Node@V?$exception@D@std@@X@01@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.j* ia(std.j* _0, std.j* _1);
+
+	[DllImport("", EntryPoint="??1?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void ib(std.j* _0);
+
+	[DllImport("", EntryPoint="?_Myval@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEPADXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe sbyte* ic(std.j* _0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void id(void* p0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* @new(uint p0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void delete(void* p0);
+
+	[DllImport("", EntryPoint="??0exception@std@@QAE@ABV01@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.exception* ie(std.exception* _0, std.exception* _1);
+
+	[DllImport("", EntryPoint="??1exception@std@@UAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void ig(std.exception* _0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* _encode_pointer(void* p0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* _decode_pointer(void* p0);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* _encoded_null();
+
+	[DllImport("", EntryPoint="__FrameUnwindFilter", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* _0);
+
+	[DllImport("", EntryPoint="??0_Node@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.j* ia(std.j* _0);
+
+	[DllImport("", EntryPoint="?insert@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@PADI@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.j* ih(std.j* _0, sbyte* _1);
+
+	[DllImport("", EntryPoint="?erase@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE?AV?$_Node@V?$exception@D@std@@X@12@II@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.j* ii(std.j* _0, uint _1, uint _2);
+
+	[DllImport("", EntryPoint="?_Buynode@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void ij(std.j* _0);
+
+	[DllImport("", EntryPoint="?_Freenode@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXPADZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void ik(std.j* _0, sbyte _1);
+
+	[DllImport("", EntryPoint="?_Erase@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEIPAU_Node@012@0@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe uint il(std.j* _0);
+
+	[DllImport("", EntryPoint="?_Eqrange@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE?AU?$pair@PAU_Node@01@PADII@xutility@2@ABV?$exception@D@2@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe uint im(std.j* _0);
+
+	[DllImport("", EntryPoint="?copy@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXABV1234@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void io(std.j* _0, uint _1);
+
+	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern int __CxxQueryExceptionSize();
+
+	[DllImport("", EntryPoint="??_R1A@?0A@EA@type_info@@8", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int __CxxDetectRethrow(void* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int ip(BatchSettings* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int iq(BatchSettings* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe BatchSettings.BatchNaming* ir(BatchSettings* _0, int _1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe BatchSettings.BatchNaming* it(BatchSettings* _0, int _1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void iu(BatchSettings* _0, int _1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void iv(BatchSettings* _0, std.j* path);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool iw(BatchSettings* _0, sbyte** path, uint* byteCountNeeded);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool ix(BatchSettings* _0, sbyte* path, uint isSubBatch);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool iy(BatchSettings* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool iz(BatchSettings* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe BatchProgress* ja(BatchProgress* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void jb(BatchProgress* _0);
+
+	[DllImport("", EntryPoint="_CxxThrowException", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void _CxxThrowException(void* _0, _s__ThrowInfo* _1);
+
+	[DllImport("user32.dll", EntryPoint="LoadStringA", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int LoadStringA(HINSTANCE__* _0, uint _1, sbyte* _2, int _3);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int jc(BatchLog* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int jd(BatchLog* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int je(BatchLog* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool GetFolderContentsFullPaths(std.j* filesFolder, std.aa* filePaths, [MarshalAs(UnmanagedType.U1)] bool getDirectoriesOnly, sbyte* filenameSpecifier);
+
+	[DllImport("", EntryPoint="__CxxUnregisterExceptionObject", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void __CxxUnregisterExceptionObject(void* _0, int _1);
+
+	[DllImport("", EntryPoint="__CxxExceptionFilter", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int __CxxExceptionFilter(void* _0, void* _1, int _2, void* _3);
+
+	[DllImport("", EntryPoint="_invalid_parameter_noinfo", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern void _invalid_parameter_noinfo();
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe HINSTANCE__* GetDLLInstance(SPPlugin* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void GetStackPresetFolderPath(std.j* stackPresetPath);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void GetBatchPresetFolderPath(std.j* batchPresetPath);
+
+	[DllImport("", EntryPoint="__CxxRegisterExceptionObject", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int __CxxRegisterExceptionObject(void* _0, void* _1);
+
+	[DllImport("shell32.dll", EntryPoint="ShellExecuteA", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe HINSTANCE__* ShellExecuteA(HWND__* _0, sbyte* _1, sbyte* _2, sbyte* _3, sbyte* _4, int _5);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* jf(uint p0);
+
+	[DllImport("", EntryPoint="??R?$exception@D@std@@UBEPBDXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe sbyte* jg(std.exception* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void jh(BatchSettings.BatchNaming* _0, int _1);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool ji(BatchSettings.BatchNaming* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe double jj(BatchSettings.ResizeOptions* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe double jk(BatchSettings.ResizeOptions* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool jl(BatchSettings.ResizeOptions* _0, double* size);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool jm(BatchSettings.ResizeOptions* _0, double* size);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe double jn(BatchSettings.ResizeOptions* _0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern unsafe bool jo(BatchSettings.ResizeOptions* _0, double* width);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void GetICCProfileList(std.aa* profiles);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void jp(BatchLog* _0);
+
+	[DllImport("", EntryPoint="CFPreferencesCopyAppValue", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.j* ih(std.j* _0, std.j* _1);
+
+	[DllImport("", EntryPoint="CFPropertyListCreateDeepCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* CFPropertyListCreateDeepCopy(__CFAllocator* _0, void* _1, uint _2);
+
+	[DllImport("", EntryPoint="CFURLCreateDataAndPropertiesFromResource", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe byte CFURLCreateDataAndPropertiesFromResource(__CFAllocator* _0, __CFURL* _1, __CFData** _2, __CFDictionary** _3, __CFArray* _4, int* _5);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void jq(int _0, sbyte* _1, int _2);
+
+	[DllImport("", EntryPoint="CFURLCreateWithFileSystemPath", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFURL* CFURLCreateWithFileSystemPath(__CFAllocator* _0, __CFString* _1, int _2, byte _3);
+
+	[DllImport("", EntryPoint="CFDictionarySetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void CFDictionarySetValue(__CFDictionary* _0, void* _1, void* _2);
+
+	[DllImport("", EntryPoint="CFStringCreateWithCharacters", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFString* CFStringCreateWithCharacters(__CFAllocator* _0, ushort* _1, int _2);
+
+	[DllImport("", EntryPoint="__CFStringMakeConstantString", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFString* __CFStringMakeConstantString(sbyte* _0);
+
+	[DllImport("", EntryPoint="CFStringGetCString", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe byte CFStringGetCString(__CFString* _0, sbyte* _1, int _2, uint _3);
+
+	[DllImport("", EntryPoint="CFStringCreateCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFString* CFStringCreateCopy(__CFAllocator* _0, __CFString* _1);
+
+	[DllImport("", EntryPoint="CFNumberCreate", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFNumber* CFNumberCreate(__CFAllocator* _0, int _1, void* _2);
+
+	[DllImport("", EntryPoint="CFStringGetTypeID", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern uint CFStringGetTypeID();
+
+	[DllImport("", EntryPoint="CFNumberGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe byte CFNumberGetValue(__CFNumber* _0, int _1, void* _2);
+
+	[DllImport("", EntryPoint="CFDictionaryGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* CFDictionaryGetValue(__CFDictionary* _0, void* _1);
+
+	[DllImport("", EntryPoint="CFURLCreateCopyAppendingPathComponent", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFURL* CFURLCreateCopyAppendingPathComponent(__CFAllocator* _0, __CFURL* _1, __CFString* _2, byte _3);
+
+	[DllImport("", EntryPoint="CFPropertyListCreateXMLData", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFData* CFPropertyListCreateXMLData(__CFAllocator* _0, void* _1);
+
+	[DllImport("", EntryPoint="CFGetTypeID", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe uint CFGetTypeID(void* _0);
+
+	[DllImport("", EntryPoint="CFBooleanGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe byte CFBooleanGetValue(__CFBoolean* _0);
+
+	[DllImport("", EntryPoint="CFPropertyListCreateFromXMLData", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* CFPropertyListCreateFromXMLData(__CFAllocator* _0, __CFData* _1, uint _2, __CFString** _3);
+
+	[DllImport("", EntryPoint="CFURLWriteDataAndPropertiesToResource", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe byte CFURLWriteDataAndPropertiesToResource(__CFURL* _0, __CFData* _1, __CFDictionary* _2, int* _3);
+
+	[DllImport("", EntryPoint="CFStringAppend", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void CFStringAppend(__CFString* _0, __CFString* _1);
+
+	[DllImport("", EntryPoint="CFDictionaryRemoveValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void CFDictionaryRemoveValue(__CFDictionary* _0, void* _1);
+
+	[DllImport("", EntryPoint="CFDictionaryCreateMutable", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFDictionary* CFDictionaryCreateMutable(__CFAllocator* _0, int _1, CFDictionaryKeyCallBacks* _2, CFDictionaryValueCallBacks* _3);
+
+	[DllImport("", EntryPoint="CFRelease", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void CFRelease(void* _0);
+
+	[DllImport("", EntryPoint="CFStringCreateMutableCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe __CFString* CFStringCreateMutableCopy(__CFAllocator* _0, int _1, __CFString* _2);
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eq()
+	{
+		if (__native_dllmain_reason == uint.MaxValue)
+		{
+			return true;
+		}
+
+		if (__native_vcclrit_reason != uint.MaxValue)
+		{
+			return true;
+		}
+
+		return (__native_dllmain_reason != 1 && __native_dllmain_reason != 0);
+	}
+
+	internal static unsafe int er(void* cookie)
+	{
+		int num = 2147483647;
+		GC.KeepAlive(num);
+		return 0;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eu()
+	{
+		return (es() && !bh) || (et() && !bj && __native_startup_state == __enative_startup_state.__uninitialized);
+	}
+
+	internal static void ew()
+	{
+		az = 0;
+	}
+
+	internal static void ex()
+	{
+		ao = 0;
+	}
+
+	internal static void ey()
+	{
+		au = false;
+	}
+
+	internal static void ez()
+	{
+		bc = Progress.State.Uninitialized;
+	}
+
+	internal static void fa()
+	{
+		ax = Progress.State.Uninitialized;
+	}
+
+	internal static void fb()
+	{
+		bf = Progress.State.Uninitialized;
+	}
+
+	internal static void fc()
+	{
+		ar = Progress.State.Uninitialized;
+	}
+
+	internal static unsafe void fe(LanguageSupport* language)
+	{
+		fu((c*)language, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		ev();
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe void fi(LanguageSupport* language)
+	{
+		fu((c*)language, "The C++ module failed to load during registration for the unload events.\n");
+		hy(fn);
+	}
+
+	internal static void fk()
+	{
+		_app_exit_callback();
+	}
+
+	internal static unsafe int fl(void* cookie)
+	{
+		_exit_callback();
+		bh = false;
+		if (bn)
+		{
+			_cexit();
+			__native_startup_state = __enative_startup_state.__uninitialized;
+			bn = false;
+		}
+		bj = false;
+		return 0;
+	}
+
+	[PrePrepareMethod]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	internal static void fn(object source, EventArgs arguments)
+	{
+		if (az != 0 && Interlocked.Exchange(ref ao, 1) == 0)
+		{
+			bool flag = Interlocked.Decrement(ref bk) == 0;
+			_app_exit_callback();
+			if (flag)
+			{
+				fm();
+			}
+		}
+	}
+
+	[DebuggerStepThrough]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	internal static unsafe void fo(LanguageSupport* language, Exception innerException)
+	{
+		try
+		{
+			bool flag = Interlocked.Decrement(ref bk) == 0;
+			fk();
+			if (flag)
+			{
+				fm();
+			}
+		}
+		catch (Exception value)
+		{
+			hx(innerException, value);
+		}
+		catch
+		{
+			hx(innerException, null);
+		}
+	}
+
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[DebuggerStepThrough]
+	internal static unsafe void fp(LanguageSupport* language)
+	{
+		bool flag = false;
+		RuntimeHelpers.PrepareConstrainedRegions();
+		try
+		{
+			fu((c*)language, "The C++ module failed to load.\n");
+			RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+			}
+			finally
+			{
+				Interlocked.Increment(ref bk);
+				flag = true;
+			}
+			fj(language);
+		}
+		catch (Exception innerException)
+		{
+			if (flag)
+			{
+				fo(language, innerException);
+			}
+			hv(fv((c*)language), innerException);
+		}
+		catch
+		{
+			if (flag)
+			{
+				fo(language, null);
+			}
+			hv(fv((c*)language), null);
+		}
+	}
+
+	internal static unsafe LanguageSupport* fq(LanguageSupport* language)
+	{
+		fs((c*)language);
+		return language;
+	}
+
+	internal static unsafe void fr(LanguageSupport* language)
+	{
+		ft((c*)language);
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe c* fs(c* holder)
+	{
+		*(int*)holder = ((IntPtr)GCHandle.Alloc(null)).ToInt32();
+		return holder;
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe void ft(c* holder)
+	{
+		nint value = new IntPtr(*(int*)holder);
+		GCHandle gcHandle = (GCHandle)value;
+		gcHandle.Free();
+		*(int*)holder = 0;
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe c* fu(c* holder, string text)
+	{
+		nint value = new IntPtr(*(int*)holder);
+		GCHandle gcHandle = (GCHandle)value;
+		gcHandle.Target = text;
+		return holder;
+	}
+
+	internal static unsafe string fv(c* holder)
+	{
+		nint value = new IntPtr(*(int*)holder);
+		GCHandle gcHandle = (GCHandle)value;
+		return (string)gcHandle.Target;
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe ValueType gd()
+	{
+		if (cu != null)
+		{
+			nint value = new IntPtr(cu);
+			return GCHandle.FromIntPtr(value);
+		}
+		return null;
+	}
+
+	[DebuggerStepThrough]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gh()
+	{
+		return gf() != null;
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe void gi()
+	{
+		if (!gh())
+		{
+			object value = new object();
+			cu = null;
+			ge(value);
+			cv = 0;
+		}
+		cv++;
+	}
+
+	[DebuggerStepThrough]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gj()
+	{
+		gi();
+		return gh();
+	}
+
+	[DebuggerStepThrough]
+	internal static void gk()
+	{
+		cv--;
+		if (cv == 0)
+		{
+			gg();
+		}
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe int _initatexit_m()
+	{
+		bool flag = true;
+		int result = 0;
+		if (gj() == flag)
+		{
+			IntPtr value = Marshal.AllocHGlobal(128);
+			cs = (delegate*<void>*)_encode_pointer(value.ToPointer());
+			ct = cs;
+			cr = 32u;
+			result = 1;
+		}
+		return result;
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe int _initatexit_app_domain()
+	{
+		bool flag = true;
+		if (gj() == flag)
+		{
+			IntPtr value = Marshal.AllocHGlobal(128);
+			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(value.ToPointer());
+			__onexitend_app_domain = __onexitbegin_app_domain;
+			__exit_list_size_app_domain = 32u;
+		}
+		return 1;
+	}
+
+	[DebuggerStepThrough]
+	internal static ModuleHandle gl()
+	{
+		return typeof(ThisModule).Module.ModuleHandle;
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe delegate*<void*> gm(delegate*<void*> methodToken)
+	{
+		RuntimeMethodHandle runtimeMethodHandle = gl().ResolveMethodHandle((int)(void*)methodToken);
+		nint functionPointer = runtimeMethodHandle.GetFunctionPointer();
+		return (delegate*<void*>)functionPointer.ToPointer();
+	}
+
+	internal static unsafe void delete(void* pointer, void* __unnamed001)
+	{
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool gr(BatchProgressObject* progress, int percent)
+	{
+		nint value = new IntPtr(*(int*)((nint)progress + 12L));
+		GCHandle gcHandle = (GCHandle)value;
+		return ((BatchProgressDialogWin)gcHandle.Target).SetSubProgress(percent);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool gs(BatchProgressObject* progress, int done)
+	{
+		nint value = new IntPtr(*(int*)((nint)progress + 12L));
+		GCHandle gcHandle = (GCHandle)value;
+		return ((BatchProgressDialogWin)gcHandle.Target).SetProgress(done, *(int*)((nint)progress + 8L));
+	}
+
+	internal static unsafe void gt(BatchProgressObject* progress, std.j* name)
+	{
+		nint value = new IntPtr(*(int*)((nint)progress + 12L));
+		GCHandle gcHandle = (GCHandle)value;
+		((BatchProgressDialogWin)gcHandle.Target).SetDocumentName(name);
+	}
+
+	internal static unsafe int gv(BatchProgressObject* progress, std.j* path)
+	{
+		BatchNamingConflictDialogWin batchNamingConflictDialogWin = new BatchNamingConflictDialogWin(path);
+		batchNamingConflictDialogWin.ShowDialog();
+		return batchNamingConflictDialogWin.GetResult();
+	}
+
+	internal static unsafe void gw(BatchProgressObject* progress, BatchLog* summary)
+	{
+		nint value = new IntPtr(*(int*)((nint)progress + 12L));
+		GCHandle gcHandle = (GCHandle)value;
+		((Control)gcHandle.Target).Hide();
+		new BatchSummaryDialogWin(summary).ShowDialog();
+	}
+
+	internal static unsafe BatchProgress* GetBachProcess()
+	{
+		BatchProgressDialogWin batchProgressDialogWin = new BatchProgressDialogWin();
+		BatchProgressObject* ptr = (BatchProgressObject*)(void*)@new(16u);
+		BatchProgress* result;
+		bool flag = false;
+		try
+		{
+			if (ptr != null)
+			{
+				result = (BatchProgress*)gp(ptr, batchProgressDialogWin);
+				flag = true;
+			}
+			else
+			{
+				result = null;
+				flag = true;
+			}
+		}
+		finally
+		{
+			if (!flag)
+			{
+				delete((void*)ptr);
+			}
+		}
+		return result;
+	}
+
+	internal static unsafe int DoPhotoFrameBatch(BatchSettings* settings, [MarshalAs(UnmanagedType.U1)] bool isHavingCurrentSettings)
+	{
+		iz(settings);
+		BatchDialogWin batchDialogWin = new BatchDialogWin(settings, isHavingCurrentSettings);
+		batchDialogWin.ShowDialog();
+		iy(settings);
+		return (batchDialogWin.DialogResult == DialogResult.OK) ? 0 : 1;
+	}
+
+	[DebuggerStepThrough]
+	internal static unsafe void gx(z* holder)
+	{
+		nint value = new IntPtr(*(int*)holder);
+		GCHandle gcHandle = (GCHandle)value;
+		gcHandle.Free();
+		*(int*)holder = 0;
+	}
+
+	internal static unsafe void gz(std.ad* _0)
+	{
+		delete((void*)*(int*)_0);
+	}
+
+	internal static unsafe void hc(std.af* _0, std.ae._Node* _Ptr, uint _2)
+	{
+		delete((void*)_Ptr);
+	}
+
+	internal static unsafe void hr(BridaTixPreferences* _0, __CFString* key, void* value, __CFString* applicationID)
+	{
+		__CFDictionary* ptr = (__CFDictionary*)*(int*)((nint)_0 + 36L);
+		if (ptr != null)
+		{
+			if (value != null)
+			{
+				CFDictionarySetValue(ptr, (void*)key, value);
+			}
+			else
+			{
+				CFDictionaryRemoveValue(ptr, (void*)key);
+			}
+		}
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool ht(BridaTixPreferences* _0, __CFString* key, __CFString* applicationID, bool* keyExistsAndHasValidFormat)
+	{
+		__CFBoolean* ptr = (__CFBoolean*)CFDictionaryGetValue((__CFDictionary*)*(int*)((nint)_0 + 36L), (void*)key);
+		bool result = false;
+		if (ptr != null)
+		{
+			if (keyExistsAndHasValidFormat != null)
+			{
+				*(sbyte*)keyExistsAndHasValidFormat = 1;
+			}
+			result = (0 != CFBooleanGetValue(ptr));
+		}
+		else if (keyExistsAndHasValidFormat != null)
+		{
+			*(sbyte*)keyExistsAndHasValidFormat = 0;
+		}
+		return result;
+	}
+
+	[FixedAddressValueType]
+	internal static int ao;
+
+	[FixedAddressValueType]
+	internal static Progress.State ar;
+
+	[FixedAddressValueType]
+	internal static bool au;
+
+	[FixedAddressValueType]
+	internal static Progress.State ax;
+
+	[FixedAddressValueType]
+	internal static int az;
+
+	[FixedAddressValueType]
+	internal static Progress.State bc;
+
+	[FixedAddressValueType]
+	internal static Progress.State bf;
+
+	[FixedAddressValueType]
+	internal static uint __exit_list_size_app_domain;
+
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitend_app_domain;
+
+	[FixedAddressValueType]
+	internal static unsafe void* cu;
+
+	[FixedAddressValueType]
+	internal static int cv;
+}
