@@ -19,100 +19,100 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* _getFiberPtrId();
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void _amsg_exit(int _0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	public static extern void __security_init_cookie();
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("kernel32.dll", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint _0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcm80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void hv(string _0, Exception _1);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcm80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void hv(string _0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcm80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void hw();
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcm80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void hx(Exception _0, Exception _1);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcm80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void hy(EventHandler _0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void _cexit();
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void terminate();
 
-	[DllImport("", EntryPoint="??0?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@ABU?$_Node@V?$exception@D@std@@X@01@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe std.j* ia(std.j* _0, std.j* _1);
+	[DllImport("msvcp80.dll", EntryPoint="??0?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@ABU?$_Node@V?$exception@D@std@@X@01@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.StdString* ia(std.StdString* _0, std.StdString* _1);
 
-	[DllImport("", EntryPoint="??1?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void ib(std.j* _0);
+	[DllImport("msvcp80.dll", EntryPoint="??1?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void ib(std.StdString* _0);
 
-	[DllImport("", EntryPoint="?_Myval@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEPADXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe sbyte* ic(std.j* _0);
+	[DllImport("msvcp80.dll", EntryPoint="?_Myval@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEPADXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe sbyte* ic(std.StdString* _0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void id(void* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* @new(uint p0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void delete(void* p0);
 
-	[DllImport("", EntryPoint="??0exception@std@@QAE@ABV01@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcp80.dll", EntryPoint="??0exception@std@@QAE@ABV01@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe std.exception* ie(std.exception* _0, std.exception* _1);
 
-	[DllImport("", EntryPoint="??1exception@std@@UAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcp80.dll", EntryPoint="??1exception@std@@UAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void ig(std.exception* _0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* _encode_pointer(void* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* _decode_pointer(void* p0);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* _encoded_null();
 
-	[DllImport("", EntryPoint="__FrameUnwindFilter", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", EntryPoint="__FrameUnwindFilter", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* _0);
 
-	[DllImport("", EntryPoint="??0_Node@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe std.j* ia(std.j* _0);
+	[DllImport("msvcp80.dll", EntryPoint="??0_Node@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@XZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.StdString* ia(std.StdString* _0);
 
-	[DllImport("", EntryPoint="?insert@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@PADI@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe std.j* ih(std.j* _0, sbyte* _1);
+	[DllImport("msvcp80.dll", EntryPoint="?insert@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE@PADI@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.StdString* ih(std.StdString* _0, sbyte* _1);
 
-	[DllImport("", EntryPoint="?erase@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE?AV?$_Node@V?$exception@D@std@@X@12@II@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe std.j* ii(std.j* _0, uint _1, uint _2);
+	[DllImport("msvcp80.dll", EntryPoint="?erase@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE?AV?$_Node@V?$exception@D@std@@X@12@II@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.StdString* ii(std.StdString* _0, uint _1, uint _2);
 
-	[DllImport("", EntryPoint="?_Buynode@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void ij(std.j* _0);
+	[DllImport("msvcp80.dll", EntryPoint="?_Buynode@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void ij(std.StdString* _0);
 
-	[DllImport("", EntryPoint="?_Freenode@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXPADZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void ik(std.j* _0, sbyte _1);
+	[DllImport("msvcp80.dll", EntryPoint="?_Freenode@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXPADZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void ik(std.StdString* _0, sbyte _1);
 
-	[DllImport("", EntryPoint="?_Erase@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEIPAU_Node@012@0@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint il(std.j* _0);
+	[DllImport("msvcp80.dll", EntryPoint="?_Erase@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEIPAU_Node@012@0@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe uint il(std.StdString* _0);
 
-	[DllImport("", EntryPoint="?_Eqrange@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE?AU?$pair@PAU_Node@01@PADII@xutility@2@ABV?$exception@D@2@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint im(std.j* _0);
+	[DllImport("msvcp80.dll", EntryPoint="?_Eqrange@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAE?AU?$pair@PAU_Node@01@PADII@xutility@2@ABV?$exception@D@2@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe uint im(std.StdString* _0);
 
-	[DllImport("", EntryPoint="?copy@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXABV1234@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void io(std.j* _0, uint _1);
+	[DllImport("msvcp80.dll", EntryPoint="?copy@?$_Node@V?$exception@D@std@@X@?$_Tree@V?$_Tmap_traits@V?$exception@D@std@@V?$allocator@V?$exception@D@std@@@2@U?$less@V?$exception@D@std@@@2@$0A@@std@@QAEXABV1234@@Z", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void io(std.StdString* _0, uint _1);
 
-	[DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", EntryPoint="??_R1A@?0A@EA@type_info@@8", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", EntryPoint="??_R1A@?0A@EA@type_info@@8", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __CxxDetectRethrow(void* _0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
@@ -131,7 +131,7 @@ internal partial class Module1
 	public static extern unsafe void iu(BatchSettings* _0, int _1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void iv(BatchSettings* _0, std.j* path);
+	public static extern unsafe void iv(BatchSettings* _0, std.StdString* path);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -155,7 +155,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void jb(BatchProgress* _0);
 
-	[DllImport("", EntryPoint="_CxxThrowException", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", EntryPoint="_CxxThrowException", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void _CxxThrowException(void* _0, _s__ThrowInfo* _1);
 
 	[DllImport("user32.dll", EntryPoint="LoadStringA", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -172,27 +172,27 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern unsafe bool GetFolderContentsFullPaths(std.j* filesFolder, std.aa* filePaths, [MarshalAs(UnmanagedType.U1)] bool getDirectoriesOnly, sbyte* filenameSpecifier);
+	public static extern unsafe bool GetFolderContentsFullPaths(std.StdString* filesFolder, std.aa* filePaths, [MarshalAs(UnmanagedType.U1)] bool getDirectoriesOnly, sbyte* filenameSpecifier);
 
-	[DllImport("", EntryPoint="__CxxUnregisterExceptionObject", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", EntryPoint="__CxxUnregisterExceptionObject", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void __CxxUnregisterExceptionObject(void* _0, int _1);
 
-	[DllImport("", EntryPoint="__CxxExceptionFilter", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", EntryPoint="__CxxExceptionFilter", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __CxxExceptionFilter(void* _0, void* _1, int _2, void* _3);
 
-	[DllImport("", EntryPoint="_invalid_parameter_noinfo", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", EntryPoint="_invalid_parameter_noinfo", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern void _invalid_parameter_noinfo();
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe HINSTANCE__* GetDLLInstance(SPPlugin* _0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void GetStackPresetFolderPath(std.j* stackPresetPath);
+	public static extern unsafe void GetStackPresetFolderPath(std.StdString* stackPresetPath);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void GetBatchPresetFolderPath(std.j* batchPresetPath);
+	public static extern unsafe void GetBatchPresetFolderPath(std.StdString* batchPresetPath);
 
-	[DllImport("", EntryPoint="__CxxRegisterExceptionObject", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcr80.dll", EntryPoint="__CxxRegisterExceptionObject", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __CxxRegisterExceptionObject(void* _0, void* _1);
 
 	[DllImport("shell32.dll", EntryPoint="ShellExecuteA", SetLastError=true, CallingConvention=CallingConvention.StdCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
@@ -201,7 +201,7 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* jf(uint p0);
 
-	[DllImport("", EntryPoint="??R?$exception@D@std@@UBEPBDXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcp80.dll", EntryPoint="??R?$exception@D@std@@UBEPBDXZ", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* jg(std.exception* _0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
@@ -238,79 +238,79 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void jp(BatchLog* _0);
 
-	[DllImport("", EntryPoint="CFPreferencesCopyAppValue", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public static extern unsafe std.j* ih(std.j* _0, std.j* _1);
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFPreferencesCopyAppValue", SetLastError=true, CallingConvention=CallingConvention.ThisCall), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	public static extern unsafe std.StdString* ih(std.StdString* _0, std.StdString* _1);
 
-	[DllImport("", EntryPoint="CFPropertyListCreateDeepCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFPropertyListCreateDeepCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* CFPropertyListCreateDeepCopy(__CFAllocator* _0, void* _1, uint _2);
 
-	[DllImport("", EntryPoint="CFURLCreateDataAndPropertiesFromResource", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFURLCreateDataAndPropertiesFromResource", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe byte CFURLCreateDataAndPropertiesFromResource(__CFAllocator* _0, __CFURL* _1, __CFData** _2, __CFDictionary** _3, __CFArray* _4, int* _5);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void jq(int _0, sbyte* _1, int _2);
 
-	[DllImport("", EntryPoint="CFURLCreateWithFileSystemPath", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFURLCreateWithFileSystemPath", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFURL* CFURLCreateWithFileSystemPath(__CFAllocator* _0, __CFString* _1, int _2, byte _3);
 
-	[DllImport("", EntryPoint="CFDictionarySetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFDictionarySetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void CFDictionarySetValue(__CFDictionary* _0, void* _1, void* _2);
 
-	[DllImport("", EntryPoint="CFStringCreateWithCharacters", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFStringCreateWithCharacters", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFString* CFStringCreateWithCharacters(__CFAllocator* _0, ushort* _1, int _2);
 
-	[DllImport("", EntryPoint="__CFStringMakeConstantString", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="__CFStringMakeConstantString", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFString* __CFStringMakeConstantString(sbyte* _0);
 
-	[DllImport("", EntryPoint="CFStringGetCString", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFStringGetCString", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe byte CFStringGetCString(__CFString* _0, sbyte* _1, int _2, uint _3);
 
-	[DllImport("", EntryPoint="CFStringCreateCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFStringCreateCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFString* CFStringCreateCopy(__CFAllocator* _0, __CFString* _1);
 
-	[DllImport("", EntryPoint="CFNumberCreate", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFNumberCreate", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFNumber* CFNumberCreate(__CFAllocator* _0, int _1, void* _2);
 
-	[DllImport("", EntryPoint="CFStringGetTypeID", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFStringGetTypeID", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern uint CFStringGetTypeID();
 
-	[DllImport("", EntryPoint="CFNumberGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFNumberGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe byte CFNumberGetValue(__CFNumber* _0, int _1, void* _2);
 
-	[DllImport("", EntryPoint="CFDictionaryGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFDictionaryGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* CFDictionaryGetValue(__CFDictionary* _0, void* _1);
 
-	[DllImport("", EntryPoint="CFURLCreateCopyAppendingPathComponent", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFURLCreateCopyAppendingPathComponent", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFURL* CFURLCreateCopyAppendingPathComponent(__CFAllocator* _0, __CFURL* _1, __CFString* _2, byte _3);
 
-	[DllImport("", EntryPoint="CFPropertyListCreateXMLData", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFPropertyListCreateXMLData", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFData* CFPropertyListCreateXMLData(__CFAllocator* _0, void* _1);
 
-	[DllImport("", EntryPoint="CFGetTypeID", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFGetTypeID", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint CFGetTypeID(void* _0);
 
-	[DllImport("", EntryPoint="CFBooleanGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFBooleanGetValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe byte CFBooleanGetValue(__CFBoolean* _0);
 
-	[DllImport("", EntryPoint="CFPropertyListCreateFromXMLData", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFPropertyListCreateFromXMLData", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* CFPropertyListCreateFromXMLData(__CFAllocator* _0, __CFData* _1, uint _2, __CFString** _3);
 
-	[DllImport("", EntryPoint="CFURLWriteDataAndPropertiesToResource", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFURLWriteDataAndPropertiesToResource", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe byte CFURLWriteDataAndPropertiesToResource(__CFURL* _0, __CFData* _1, __CFDictionary* _2, int* _3);
 
-	[DllImport("", EntryPoint="CFStringAppend", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFStringAppend", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void CFStringAppend(__CFString* _0, __CFString* _1);
 
-	[DllImport("", EntryPoint="CFDictionaryRemoveValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFDictionaryRemoveValue", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void CFDictionaryRemoveValue(__CFDictionary* _0, void* _1);
 
-	[DllImport("", EntryPoint="CFDictionaryCreateMutable", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFDictionaryCreateMutable", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFDictionary* CFDictionaryCreateMutable(__CFAllocator* _0, int _1, CFDictionaryKeyCallBacks* _2, CFDictionaryValueCallBacks* _3);
 
-	[DllImport("", EntryPoint="CFRelease", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFRelease", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void CFRelease(void* _0);
 
-	[DllImport("", EntryPoint="CFStringCreateMutableCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("CoreFoundation.framework/CoreFoundation", EntryPoint="CFStringCreateMutableCopy", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public static extern unsafe __CFString* CFStringCreateMutableCopy(__CFAllocator* _0, int _1, __CFString* _2);
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -618,7 +618,7 @@ internal partial class Module1
 	{
 		RuntimeMethodHandle runtimeMethodHandle = gl().ResolveMethodHandle((int)(void*)methodToken);
 		nint functionPointer = runtimeMethodHandle.GetFunctionPointer();
-		return (delegate*<void*>)functionPointer.ToPointer();
+		return (delegate*<void*>)(void*)functionPointer;
 	}
 
 	internal static unsafe void delete(void* pointer, void* __unnamed001)
@@ -641,14 +641,14 @@ internal partial class Module1
 		return ((BatchProgressDialogWin)gcHandle.Target).SetProgress(done, *(int*)((nint)progress + 8L));
 	}
 
-	internal static unsafe void gt(BatchProgressObject* progress, std.j* name)
+	internal static unsafe void gt(BatchProgressObject* progress, std.StdString* name)
 	{
 		nint value = new IntPtr(*(int*)((nint)progress + 12L));
 		GCHandle gcHandle = (GCHandle)value;
 		((BatchProgressDialogWin)gcHandle.Target).SetDocumentName(name);
 	}
 
-	internal static unsafe int gv(BatchProgressObject* progress, std.j* path)
+	internal static unsafe int gv(BatchProgressObject* progress, std.StdString* path)
 	{
 		BatchNamingConflictDialogWin batchNamingConflictDialogWin = new BatchNamingConflictDialogWin(path);
 		batchNamingConflictDialogWin.ShowDialog();
@@ -694,10 +694,10 @@ internal partial class Module1
 
 	internal static unsafe int DoPhotoFrameBatch(BatchSettings* settings, [MarshalAs(UnmanagedType.U1)] bool isHavingCurrentSettings)
 	{
-		iz(settings);
+		settings->ReadLastUsed();
 		BatchDialogWin batchDialogWin = new BatchDialogWin(settings, isHavingCurrentSettings);
 		batchDialogWin.ShowDialog();
-		iy(settings);
+		settings->WriteLastUsed();
 		return (batchDialogWin.DialogResult == DialogResult.OK) ? 0 : 1;
 	}
 

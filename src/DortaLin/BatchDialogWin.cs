@@ -1052,6 +1052,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 	}
 
 	private void cancelButton_Click(object sender, System.EventArgs e) {
+		DialogResult = DialogResult.Cancel;
 	}
 }
 }

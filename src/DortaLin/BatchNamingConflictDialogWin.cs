@@ -41,13 +41,13 @@ namespace DortaLin {
 		/// The path is read only during construction, so it needs to stay valid only until the
 		/// constructor returns.
 		/// </summary>
-		public unsafe BatchNamingConflictDialogWin(std.NativeString* path) {
+		public unsafe BatchNamingConflictDialogWin(std.StdString* path) {
 			mResult = 0;
 			bool disposeInstanceOnError = true;
 			try {
 				InitializeComponent();
 				//* Override title text
-				string managedPath = new string(NativeGlobals.StringData(path), 0, (int)NativeGlobals.StringSize(path), new UTF8Encoding(true, true));
+				string managedPath = new string(StdInterop.StdCStr(path), 0, (int)StdInterop.StdSize(path), new UTF8Encoding(true, true));
 				// The label's resource text is the format string, and its {0} receives the path.
 				titleText.Text = string.Format(titleText.Text, managedPath);
 				//* Show icon

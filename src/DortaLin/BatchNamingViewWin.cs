@@ -47,7 +47,7 @@ namespace DortaLin
 			nameType.SelectedIndex					= type;
 			
 			std.StdString* data						= (std.StdString*)((sbyte*)mSettings + 8);
-			nameEdit.Text							= new String( BatchSettings.StdStringData( data ), 0, (int)( BatchSettings.StdStringLength( data ) ), new System.Text.UTF8Encoding( true, true ) );
+			nameEdit.Text							= new String( StdInterop.StdCStr( data ), 0, (int)( StdInterop.StdSize( data ) ), new System.Text.UTF8Encoding( true, true ) );
 			nameEdit.Enabled						= BatchSettings.IsNamingEditable( mSettings );
 			nameEdit.MaxLength						= 32;
 			mDialog.UpdateNamingSampleText(); 
@@ -178,7 +178,7 @@ namespace DortaLin
 
 		private unsafe void nameEdit_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			BatchSettings.SystemToStdString( nameEdit.Text, (std.StdString*)( (sbyte*)mSettings + 8 ) );
+			StdInterop.SystemToStdString( nameEdit.Text, (std.StdString*)( (sbyte*)mSettings + 8 ) );
 			mDialog.UpdateNamingSampleText();
 		}
 
@@ -189,7 +189,7 @@ namespace DortaLin
 
 		private unsafe void addButton_Click(System.Object sender, System.EventArgs e)
 		{
-			mDialog.AddBatchNamingViewAfter( this, 0 );
+			mDialog.AddBatchNamingViewAfter( this, null );
 		}
 
 		private void delButton_Click(System.Object sender, System.EventArgs e)

@@ -82,11 +82,11 @@ namespace DortaLin {
 			return SetSubProgress(0);
 		}
 		
-		unsafe public void SetDocumentName(std.NativeString*/*!*/ name) {
+		unsafe public void SetDocumentName(std.StdString*/*!*/ name) {
 			BringToFront();
 			// The native bytes are decoded as UTF-8 with invalid-byte errors turned on, so a
 			// malformed name throws instead of being shown with replacement characters.
-			string managedName = new string(NativeGlobals.StringData(name), 0, (int)NativeGlobals.StringSize(name), new UTF8Encoding(true, true));
+			string managedName = new string(StdInterop.StdCStr(name), 0, (int)StdInterop.StdSize(name), new UTF8Encoding(true, true));
 			progressTitle.Text = String.Format(mTitleFormat, managedName);
 		}
 

@@ -320,7 +320,7 @@ namespace DortaLin
 			int tag									= profileNamePopup.SelectedIndex;
 			if ( tag >= 0 )
 			{
-				BatchSettings.SystemToStdString( profileNamePopup.Items[tag].ToString(), (std.StdString*)( (sbyte*)mOptions + 40 ) );
+				StdInterop.SystemToStdString( profileNamePopup.Items[tag].ToString(), (std.StdString*)( (sbyte*)mOptions + 40 ) );
 			}
 		}
 		
@@ -399,7 +399,7 @@ namespace DortaLin
 
 		private unsafe void heightEdit_KeyDown(object sender, KeyEventArgs e)
 		{
-			mHeightValid							= IsKeyValid( e, heightEdit.Text, (int)mOptions->widthUnits );
+			mHeightValid							= IsKeyValid( e, heightEdit.Text, (int)mOptions->heightUnits );
 		}
 		
 		private void heightEdit_KeyPress(object sender, KeyPressEventArgs e)

@@ -1,0 +1,74 @@
+// Module1's second part: the C++ runtime's start-up state that the first part's start-up and
+// shut-down code reads, each in its plainest form, and gp, which builds the progress object.
+using System;
+using System.Runtime.InteropServices;
+using b;
+using DortaLin;
+
+internal partial class Module1
+{
+	internal static uint __native_dllmain_reason = uint.MaxValue;
+	internal static uint __native_vcclrit_reason = uint.MaxValue;
+	internal static __enative_startup_state __native_startup_state;
+	internal static bool bh;
+	internal static bool bj;
+	internal static int bk;
+	internal static bool bn;
+	internal static unsafe delegate*<void>* cs;
+	internal static unsafe delegate*<void>* ct;
+	internal static uint cr;
+	private static object sDomainObject;
+
+	internal static bool es()
+	{
+		return false;
+	}
+
+	internal static bool et()
+	{
+		return false;
+	}
+
+	internal static void ev()
+	{
+	}
+
+	internal static unsafe void fj(LanguageSupport* language)
+	{
+	}
+
+	internal static void fm()
+	{
+	}
+
+	internal static object gf()
+	{
+		return sDomainObject;
+	}
+
+	internal static void ge(object value)
+	{
+		sDomainObject = value;
+	}
+
+	internal static void gg()
+	{
+		sDomainObject = null;
+	}
+
+	internal static void _app_exit_callback()
+	{
+	}
+
+	internal static void _exit_callback()
+	{
+	}
+
+	// The progress object: no total yet, and a handle that keeps the progress dialog.
+	internal static unsafe BatchProgressObject* gp(BatchProgressObject* progress, BatchProgressDialogWin dialog)
+	{
+		progress->total = 0;
+		progress->dialog = ((IntPtr)GCHandle.Alloc(dialog)).ToInt32();
+		return progress;
+	}
+}
