@@ -113,23 +113,13 @@ public unsafe struct BatchSettings
 		}
 		Marshal.FreeHGlobal((IntPtr)mNamings);
 		mNamings = null;
-		fixed (StackRecord* stack = &stackRecord) {
-			StdInterop.StdClear(&stack->eventName);
-		}
-		fixed (FolderRecord* folder = &src) {
-			StdInterop.StdClear(&folder->path);
-		}
-		fixed (FolderRecord* folder = &dst) {
-			StdInterop.StdClear(&folder->path);
-		}
-		fixed (ResizeOptions* options = &file.resize) {
-			StdInterop.StdClear(&options->profileName);
-		}
-		fixed (ResizeOptions* options = &jpeg.resize) {
-			StdInterop.StdClear(&options->profileName);
-		}
-		fixed (WatermarkRecord* mark = &watermark) {
-			StdInterop.StdClear(&mark->path);
+		fixed (BatchSettings* self = &this) {
+			StdInterop.StdClear(&self->stackRecord.eventName);
+			StdInterop.StdClear(&self->src.path);
+			StdInterop.StdClear(&self->dst.path);
+			StdInterop.StdClear(&self->file.resize.profileName);
+			StdInterop.StdClear(&self->jpeg.resize.profileName);
+			StdInterop.StdClear(&self->watermark.path);
 		}
 	}
 
