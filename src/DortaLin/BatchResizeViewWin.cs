@@ -375,8 +375,13 @@ namespace DortaLin
 						switch ( e.KeyCode)
 						{
 							case Keys.Decimal:
-							case Keys.OemPeriod:
 								isValid			= true;
+								break;
+							case Keys.OemPeriod:
+								isValid			= ( mDecimalSeparator == "." );
+								break;
+							case Keys.Oemcomma:
+								isValid			= ( mDecimalSeparator == "," );
 								break;
 							default:
 								break;

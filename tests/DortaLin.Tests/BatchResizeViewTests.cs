@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using DortaLin;
 using Xunit;
@@ -49,6 +50,17 @@ public unsafe class BatchResizeViewTests : UiTest
 		Assert.False(Types(view, "heightEdit", Keys.OemPeriod, '.'));
 		Assert.False(Types(view, "heightEdit", Keys.A, 'a'));
 		Assert.True(Types(view, "resolutionEdit", Keys.OemPeriod, '.'));
+
+		CultureInfo culture = Application.CurrentCulture;
+		Application.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			view = new BatchResizeViewWin(&settings.file.resize);
+		} finally {
+			Application.CurrentCulture = culture;
+		}
+		Field<TextBox>(view, "resolutionEdit").Text = "7";
+		Assert.True(Types(view, "resolutionEdit", Keys.Oemcomma, ','));
+		Assert.False(Types(view, "resolutionEdit", Keys.OemPeriod, '.'));
 	}
 
 	[Fact]
