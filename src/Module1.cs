@@ -652,6 +652,7 @@ internal partial class Module1
 	{
 		BatchNamingConflictDialogWin batchNamingConflictDialogWin = new BatchNamingConflictDialogWin(path);
 		batchNamingConflictDialogWin.ShowDialog();
+		batchNamingConflictDialogWin.Dispose();
 		return batchNamingConflictDialogWin.GetResult();
 	}
 
@@ -660,7 +661,10 @@ internal partial class Module1
 		nint value = new IntPtr(*(int*)((nint)progress + 12L));
 		GCHandle gcHandle = (GCHandle)value;
 		((Control)gcHandle.Target).Hide();
-		new BatchSummaryDialogWin(summary).ShowDialog();
+		using (BatchSummaryDialogWin batchSummaryDialogWin = new BatchSummaryDialogWin(summary))
+		{
+			batchSummaryDialogWin.ShowDialog();
+		}
 	}
 
 	internal static unsafe BatchProgress* GetBachProcess()
@@ -698,6 +702,7 @@ internal partial class Module1
 		BatchDialogWin batchDialogWin = new BatchDialogWin(settings, isHavingCurrentSettings);
 		batchDialogWin.ShowDialog();
 		settings->WriteLastUsed();
+		batchDialogWin.Dispose();
 		return (batchDialogWin.DialogResult == DialogResult.OK) ? 0 : 1;
 	}
 

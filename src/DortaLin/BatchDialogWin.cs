@@ -437,6 +437,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 		SetNamingTabEnabled();
 		AssignTabIndexes();
 		DelToolTipsForControl(view);
+		view.Dispose();
 	}
 
 	public void AssignTabIndexes()

@@ -53,6 +53,7 @@ namespace DortaLin {
 				//* Show icon
 				Icon icon = new Icon(SystemIcons.Exclamation, 32, 32);
 				iconBox.Image = icon.ToBitmap();
+				icon.Dispose();
 				disposeInstanceOnError = false;
 			} finally {
 				if (disposeInstanceOnError) {

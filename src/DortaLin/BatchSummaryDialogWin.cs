@@ -37,6 +37,7 @@ namespace DortaLin {
 				//* Show icon
 				Icon icon = new Icon(SystemIcons.Information, 32, 32);
 				iconBox.Image = icon.ToBitmap();
+				icon.Dispose();
 				disposeInstanceIfFail = false;
 			} finally {
 				if (disposeInstanceIfFail) {
