@@ -1,5 +1,6 @@
 // Module1's second part: the C++ runtime's start-up state that the first part's start-up and
-// shut-down code reads, each in its plainest form, and gp, which builds the progress object.
+// shut-down code reads, each in its plainest form, and BatchProgressObjectInitialize, which builds
+// the progress object.
 using System;
 using System.Runtime.InteropServices;
 using b;
@@ -65,7 +66,7 @@ internal partial class Module1
 	}
 
 	// The progress object: no total yet, and a handle that keeps the progress dialog.
-	internal static unsafe BatchProgressObject* gp(BatchProgressObject* progress, BatchProgressDialogWin dialog)
+	internal static unsafe BatchProgressObject* BatchProgressObjectInitialize(BatchProgressObject* progress, BatchProgressDialogWin dialog)
 	{
 		progress->total = 0;
 		progress->dialog = ((IntPtr)GCHandle.Alloc(dialog)).ToInt32();

@@ -626,29 +626,26 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gr(BatchProgressObject* progress, int percent)
+	internal static unsafe bool BatchProgressObjectSetSubProgress(BatchProgressObject* progress, int percent)
 	{
-		nint value = new IntPtr(*(int*)((nint)progress + 12L));
-		GCHandle gcHandle = (GCHandle)value;
+		GCHandle gcHandle = (GCHandle)new IntPtr(progress->dialog);
 		return ((BatchProgressDialogWin)gcHandle.Target).SetSubProgress(percent);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool gs(BatchProgressObject* progress, int done)
+	internal static unsafe bool BatchProgressObjectSetProgress(BatchProgressObject* progress, int done)
 	{
-		nint value = new IntPtr(*(int*)((nint)progress + 12L));
-		GCHandle gcHandle = (GCHandle)value;
-		return ((BatchProgressDialogWin)gcHandle.Target).SetProgress(done, *(int*)((nint)progress + 8L));
+		GCHandle gcHandle = (GCHandle)new IntPtr(progress->dialog);
+		return ((BatchProgressDialogWin)gcHandle.Target).SetProgress(done, progress->total);
 	}
 
-	internal static unsafe void gt(BatchProgressObject* progress, std.StdString* name)
+	internal static unsafe void BatchProgressObjectSetDocumentName(BatchProgressObject* progress, std.StdString* name)
 	{
-		nint value = new IntPtr(*(int*)((nint)progress + 12L));
-		GCHandle gcHandle = (GCHandle)value;
+		GCHandle gcHandle = (GCHandle)new IntPtr(progress->dialog);
 		((BatchProgressDialogWin)gcHandle.Target).SetDocumentName(name);
 	}
 
-	internal static unsafe int gv(BatchProgressObject* progress, std.StdString* path)
+	internal static unsafe int BatchProgressObjectAskNamingConflict(BatchProgressObject* progress, std.StdString* path)
 	{
 		BatchNamingConflictDialogWin batchNamingConflictDialogWin = new BatchNamingConflictDialogWin(path);
 		batchNamingConflictDialogWin.ShowDialog();
@@ -656,10 +653,9 @@ internal partial class Module1
 		return batchNamingConflictDialogWin.GetResult();
 	}
 
-	internal static unsafe void gw(BatchProgressObject* progress, BatchLog* summary)
+	internal static unsafe void BatchProgressObjectShowSummary(BatchProgressObject* progress, BatchLog* summary)
 	{
-		nint value = new IntPtr(*(int*)((nint)progress + 12L));
-		GCHandle gcHandle = (GCHandle)value;
+		GCHandle gcHandle = (GCHandle)new IntPtr(progress->dialog);
 		((Control)gcHandle.Target).Hide();
 		using (BatchSummaryDialogWin batchSummaryDialogWin = new BatchSummaryDialogWin(summary))
 		{
@@ -677,7 +673,7 @@ internal partial class Module1
 		{
 			if (ptr != null)
 			{
-				result = (BatchProgress*)gp(ptr, batchProgressDialogWin);
+				result = (BatchProgress*)BatchProgressObjectInitialize(ptr, batchProgressDialogWin);
 				flag = true;
 			}
 			else
@@ -707,7 +703,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void gx(z* holder)
+	internal static unsafe void FreeDialogHandle(z* holder)
 	{
 		nint value = new IntPtr(*(int*)holder);
 		GCHandle gcHandle = (GCHandle)value;

@@ -16,7 +16,7 @@ namespace b
 		public int handle;
 	}
 
-	// A GCHandle holder, as gx frees it.
+	// A GCHandle holder, as FreeDialogHandle frees it.
 	public struct z
 	{
 		public int handle;

@@ -1,5 +1,5 @@
 // The progress object that GetBachProcess hands to the host: 16 bytes from `new`, the total at +8
-// and the progress dialog's GCHandle at +12. The host's calls reach Module1's gr, gs, gt, gv and gw.
+// and the progress dialog's GCHandle at +12. The host's calls reach Module1's BatchProgressObject functions.
 using System.Runtime.InteropServices;
 using b;
 using DortaLin;
@@ -24,42 +24,42 @@ public unsafe struct BatchProgress
 	public bool SetProgress(int done)
 	{
 		fixed (BatchProgress* self = &this) {
-			return Module1.gs((BatchProgressObject*)self, done);
+			return Module1.BatchProgressObjectSetProgress((BatchProgressObject*)self, done);
 		}
 	}
 
 	public bool SetSubProgress(int percent)
 	{
 		fixed (BatchProgress* self = &this) {
-			return Module1.gr((BatchProgressObject*)self, percent);
+			return Module1.BatchProgressObjectSetSubProgress((BatchProgressObject*)self, percent);
 		}
 	}
 
 	public void SetDocumentName(std.StdString* name)
 	{
 		fixed (BatchProgress* self = &this) {
-			Module1.gt((BatchProgressObject*)self, name);
+			Module1.BatchProgressObjectSetDocumentName((BatchProgressObject*)self, name);
 		}
 	}
 
 	public int AskNamingConflict(std.StdString* path)
 	{
 		fixed (BatchProgress* self = &this) {
-			return Module1.gv((BatchProgressObject*)self, path);
+			return Module1.BatchProgressObjectAskNamingConflict((BatchProgressObject*)self, path);
 		}
 	}
 
 	public void ShowSummary(BatchLog* log)
 	{
 		fixed (BatchProgress* self = &this) {
-			Module1.gw((BatchProgressObject*)self, log);
+			Module1.BatchProgressObjectShowSummary((BatchProgressObject*)self, log);
 		}
 	}
 
 	// Frees the dialog's handle and the object's memory.
 	public static void Delete(BatchProgress* progress)
 	{
-		Module1.gx((z*)&((BatchProgressObject*)progress)->dialog);
+		Module1.FreeDialogHandle((z*)&((BatchProgressObject*)progress)->dialog);
 		Module1.delete(progress);
 	}
 }
