@@ -3,7 +3,7 @@
 // the progress object.
 using System;
 using System.Runtime.InteropServices;
-using b;
+using CrtImplementationDetails;
 using DortaLin;
 
 internal partial class Module1

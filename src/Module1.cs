@@ -1,4 +1,4 @@
-using b;
+using CrtImplementationDetails;
 using Microsoft.VisualC;
 using DortaLin;
 using System;
@@ -379,14 +379,14 @@ internal partial class Module1
 
 	internal static unsafe void fe(LanguageSupport* language)
 	{
-		fu((c*)language, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetHandleText(&language->errorText, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		ev();
 	}
 
 	[DebuggerStepThrough]
 	internal static unsafe void fi(LanguageSupport* language)
 	{
-		fu((c*)language, "The C++ module failed to load during registration for the unload events.\n");
+		SetHandleText(&language->errorText, "The C++ module failed to load during registration for the unload events.\n");
 		hy(fn);
 	}
 
@@ -455,7 +455,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			fu((c*)language, "The C++ module failed to load.\n");
+			SetHandleText(&language->errorText, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -473,7 +473,7 @@ internal partial class Module1
 			{
 				fo(language, innerException);
 			}
-			hv(fv((c*)language), innerException);
+			hv(GetHandleText(&language->errorText), innerException);
 		}
 		catch
 		{
@@ -481,50 +481,47 @@ internal partial class Module1
 			{
 				fo(language, null);
 			}
-			hv(fv((c*)language), null);
+			hv(GetHandleText(&language->errorText), null);
 		}
 	}
 
 	internal static unsafe LanguageSupport* fq(LanguageSupport* language)
 	{
-		fs((c*)language);
+		AllocTextHandle(&language->errorText);
 		return language;
 	}
 
 	internal static unsafe void fr(LanguageSupport* language)
 	{
-		ft((c*)language);
+		FreeTextHandle(&language->errorText);
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe c* fs(c* holder)
+	internal static unsafe TextHandle* AllocTextHandle(TextHandle* holder)
 	{
-		*(int*)holder = ((IntPtr)GCHandle.Alloc(null)).ToInt32();
+		holder->handle = ((IntPtr)GCHandle.Alloc(null)).ToInt32();
 		return holder;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void ft(c* holder)
+	internal static unsafe void FreeTextHandle(TextHandle* holder)
 	{
-		nint value = new IntPtr(*(int*)holder);
-		GCHandle gcHandle = (GCHandle)value;
+		GCHandle gcHandle = (GCHandle)new IntPtr(holder->handle);
 		gcHandle.Free();
-		*(int*)holder = 0;
+		holder->handle = 0;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe c* fu(c* holder, string text)
+	internal static unsafe TextHandle* SetHandleText(TextHandle* holder, string text)
 	{
-		nint value = new IntPtr(*(int*)holder);
-		GCHandle gcHandle = (GCHandle)value;
+		GCHandle gcHandle = (GCHandle)new IntPtr(holder->handle);
 		gcHandle.Target = text;
 		return holder;
 	}
 
-	internal static unsafe string fv(c* holder)
+	internal static unsafe string GetHandleText(TextHandle* holder)
 	{
-		nint value = new IntPtr(*(int*)holder);
-		GCHandle gcHandle = (GCHandle)value;
+		GCHandle gcHandle = (GCHandle)new IntPtr(holder->handle);
 		return (string)gcHandle.Target;
 	}
 
@@ -703,12 +700,11 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void FreeDialogHandle(z* holder)
+	internal static unsafe void FreeDialogHandle(DialogHandle* holder)
 	{
-		nint value = new IntPtr(*(int*)holder);
-		GCHandle gcHandle = (GCHandle)value;
+		GCHandle gcHandle = (GCHandle)new IntPtr(holder->handle);
 		gcHandle.Free();
-		*(int*)holder = 0;
+		holder->handle = 0;
 	}
 
 	internal static unsafe void gz(std.ad* _0)

@@ -1,7 +1,7 @@
 // The progress object that GetBachProcess hands to the host: 16 bytes from `new`, the total at +8
 // and the progress dialog's GCHandle at +12. The host's calls reach Module1's BatchProgressObject functions.
 using System.Runtime.InteropServices;
-using b;
+using CrtImplementationDetails;
 using DortaLin;
 
 [StructLayout(LayoutKind.Explicit, Size = 16)]
@@ -59,7 +59,7 @@ public unsafe struct BatchProgress
 	// Frees the dialog's handle and the object's memory.
 	public static void Delete(BatchProgress* progress)
 	{
-		Module1.FreeDialogHandle((z*)&((BatchProgressObject*)progress)->dialog);
+		Module1.FreeDialogHandle((DialogHandle*)&((BatchProgressObject*)progress)->dialog);
 		Module1.delete(progress);
 	}
 }
