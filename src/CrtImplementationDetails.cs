@@ -38,7 +38,7 @@ namespace CrtImplementationDetails
 		__initialized
 	}
 
-	// Stands for the module itself: gl() asks its type for the module's handle.
+	// Stands for the module itself: GetThisModuleHandle() asks its type for the module's handle.
 	public class ThisModule
 	{
 	}

@@ -11,21 +11,21 @@ internal partial class Module1
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
 	internal static __enative_startup_state __native_startup_state;
-	internal static bool bh;
-	internal static bool bj;
-	internal static int bk;
+	internal static bool initializedPerProcess;
+	internal static bool initializedNative;
+	internal static int domainCount;
 	internal static bool bn;
-	internal static unsafe delegate*<void>* cs;
-	internal static unsafe delegate*<void>* ct;
-	internal static uint cr;
-	private static object sDomainObject;
+	internal static unsafe delegate*<void>* __onexitbegin_m;
+	internal static unsafe delegate*<void>* __onexitend_m;
+	internal static uint __exit_list_size;
+	private static object sAtExitLock;
 
-	internal static bool es()
+	internal static bool HasPerProcess()
 	{
 		return false;
 	}
 
-	internal static bool et()
+	internal static bool HasNative()
 	{
 		return false;
 	}
@@ -34,27 +34,27 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void fj(LanguageSupport* language)
+	internal static unsafe void InitializeLanguageSupportCore(LanguageSupport* language)
 	{
 	}
 
-	internal static void fm()
+	internal static void UninitializeDefaultDomain()
 	{
 	}
 
-	internal static object gf()
+	internal static object GetAtExitLock()
 	{
-		return sDomainObject;
+		return sAtExitLock;
 	}
 
-	internal static void ge(object value)
+	internal static void SetAtExitLock(object value)
 	{
-		sDomainObject = value;
+		sAtExitLock = value;
 	}
 
-	internal static void gg()
+	internal static void ClearAtExitLock()
 	{
-		sDomainObject = null;
+		sAtExitLock = null;
 	}
 
 	internal static void _app_exit_callback()

@@ -314,7 +314,7 @@ internal partial class Module1
 	public static extern unsafe __CFString* CFStringCreateMutableCopy(__CFAllocator* _0, int _1, __CFString* _2);
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eq()
+	internal static bool IsSafeForManagedCode()
 	{
 		if (__native_dllmain_reason == uint.MaxValue)
 		{
@@ -329,27 +329,26 @@ internal partial class Module1
 		return (__native_dllmain_reason != 1 && __native_dllmain_reason != 0);
 	}
 
-	internal static unsafe int er(void* cookie)
+	internal static unsafe int DoNothing(void* cookie)
 	{
-		int num = 2147483647;
-		GC.KeepAlive(num);
+		GC.KeepAlive(int.MaxValue);
 		return 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eu()
+	internal static bool NeedsInitialization()
 	{
-		return (es() && !bh) || (et() && !bj && __native_startup_state == __enative_startup_state.__uninitialized);
+		return (HasPerProcess() && !initializedPerProcess) || (HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized);
 	}
 
 	internal static void ew()
 	{
-		az = 0;
+		domainInitialized = 0;
 	}
 
 	internal static void ex()
 	{
-		ao = 0;
+		domainUninitialized = 0;
 	}
 
 	internal static void ey()
@@ -377,69 +376,69 @@ internal partial class Module1
 		ar = Progress.State.Uninitialized;
 	}
 
-	internal static unsafe void fe(LanguageSupport* language)
+	internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* language)
 	{
 		SetHandleText(&language->errorText, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		ev();
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void fi(LanguageSupport* language)
+	internal static unsafe void RegisterDomainUnload(LanguageSupport* language)
 	{
 		SetHandleText(&language->errorText, "The C++ module failed to load during registration for the unload events.\n");
-		hy(fn);
+		hy(DomainUnload);
 	}
 
-	internal static void fk()
+	internal static void UninitializeAppDomain()
 	{
 		_app_exit_callback();
 	}
 
-	internal static unsafe int fl(void* cookie)
+	internal static unsafe int UninitializeDefaultDomainCallback(void* cookie)
 	{
 		_exit_callback();
-		bh = false;
+		initializedPerProcess = false;
 		if (bn)
 		{
 			_cexit();
 			__native_startup_state = __enative_startup_state.__uninitialized;
 			bn = false;
 		}
-		bj = false;
+		initializedNative = false;
 		return 0;
 	}
 
 	[PrePrepareMethod]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal static void fn(object source, EventArgs arguments)
+	internal static void DomainUnload(object source, EventArgs arguments)
 	{
-		if (az != 0 && Interlocked.Exchange(ref ao, 1) == 0)
+		if (domainInitialized != 0 && Interlocked.Exchange(ref domainUninitialized, 1) == 0)
 		{
-			bool flag = Interlocked.Decrement(ref bk) == 0;
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
 			_app_exit_callback();
-			if (flag)
+			if (lastDomain)
 			{
-				fm();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
 
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal static unsafe void fo(LanguageSupport* language, Exception innerException)
+	internal static unsafe void CleanupLanguageSupport(LanguageSupport* language, Exception innerException)
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref bk) == 0;
-			fk();
-			if (flag)
+			bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
+			UninitializeAppDomain();
+			if (lastDomain)
 			{
-				fm();
+				UninitializeDefaultDomain();
 			}
 		}
-		catch (Exception value)
+		catch (Exception nestedException)
 		{
-			hx(innerException, value);
+			hx(innerException, nestedException);
 		}
 		catch
 		{
@@ -449,9 +448,9 @@ internal partial class Module1
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	internal static unsafe void fp(LanguageSupport* language)
+	internal static unsafe void InitializeLanguageSupport(LanguageSupport* language)
 	{
-		bool flag = false;
+		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -462,36 +461,36 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref bk);
-				flag = true;
+				Interlocked.Increment(ref domainCount);
+				counted = true;
 			}
-			fj(language);
+			InitializeLanguageSupportCore(language);
 		}
 		catch (Exception innerException)
 		{
-			if (flag)
+			if (counted)
 			{
-				fo(language, innerException);
+				CleanupLanguageSupport(language, innerException);
 			}
 			hv(GetHandleText(&language->errorText), innerException);
 		}
 		catch
 		{
-			if (flag)
+			if (counted)
 			{
-				fo(language, null);
+				CleanupLanguageSupport(language, null);
 			}
 			hv(GetHandleText(&language->errorText), null);
 		}
 	}
 
-	internal static unsafe LanguageSupport* fq(LanguageSupport* language)
+	internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* language)
 	{
 		AllocTextHandle(&language->errorText);
 		return language;
 	}
 
-	internal static unsafe void fr(LanguageSupport* language)
+	internal static unsafe void DestructLanguageSupport(LanguageSupport* language)
 	{
 		FreeTextHandle(&language->errorText);
 	}
@@ -526,65 +525,63 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe ValueType gd()
+	internal static unsafe ValueType GetAtExitLockHandle()
 	{
-		if (cu != null)
+		if (atExitLockHandle != null)
 		{
-			nint value = new IntPtr(cu);
-			return GCHandle.FromIntPtr(value);
+			return GCHandle.FromIntPtr(new IntPtr(atExitLockHandle));
 		}
 		return null;
 	}
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gh()
+	internal static bool IsAtExitLockInitialized()
 	{
-		return gf() != null;
+		return GetAtExitLock() != null;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void gi()
+	internal static unsafe void AddAtExitLockRef()
 	{
-		if (!gh())
+		if (!IsAtExitLockInitialized())
 		{
 			object value = new object();
-			cu = null;
-			ge(value);
-			cv = 0;
+			atExitLockHandle = null;
+			SetAtExitLock(value);
+			atExitLockRefCount = 0;
 		}
-		cv++;
+		atExitLockRefCount++;
 	}
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gj()
+	internal static bool InitializeAtExitLock()
 	{
-		gi();
-		return gh();
+		AddAtExitLockRef();
+		return IsAtExitLockInitialized();
 	}
 
 	[DebuggerStepThrough]
-	internal static void gk()
+	internal static void RemoveAtExitLockRef()
 	{
-		cv--;
-		if (cv == 0)
+		atExitLockRefCount--;
+		if (atExitLockRefCount == 0)
 		{
-			gg();
+			ClearAtExitLock();
 		}
 	}
 
 	[DebuggerStepThrough]
 	internal static unsafe int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (gj() == flag)
+		if (InitializeAtExitLock())
 		{
 			IntPtr value = Marshal.AllocHGlobal(128);
-			cs = (delegate*<void>*)_encode_pointer(value.ToPointer());
-			ct = cs;
-			cr = 32u;
+			__onexitbegin_m = (delegate*<void>*)_encode_pointer(value.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32u;
 			result = 1;
 		}
 		return result;
@@ -593,8 +590,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (gj() == flag)
+		if (InitializeAtExitLock())
 		{
 			IntPtr value = Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(value.ToPointer());
@@ -605,15 +601,15 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static ModuleHandle gl()
+	internal static ModuleHandle GetThisModuleHandle()
 	{
 		return typeof(ThisModule).Module.ModuleHandle;
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe delegate*<void*> gm(delegate*<void*> methodToken)
+	internal static unsafe delegate*<void*> ResolveMethod(delegate*<void*> methodToken)
 	{
-		RuntimeMethodHandle runtimeMethodHandle = gl().ResolveMethodHandle((int)(void*)methodToken);
+		RuntimeMethodHandle runtimeMethodHandle = GetThisModuleHandle().ResolveMethodHandle((int)(void*)methodToken);
 		nint functionPointer = runtimeMethodHandle.GetFunctionPointer();
 		return (delegate*<void*>)(void*)functionPointer;
 	}
@@ -665,23 +661,23 @@ internal partial class Module1
 		BatchProgressDialogWin batchProgressDialogWin = new BatchProgressDialogWin();
 		BatchProgressObject* ptr = (BatchProgressObject*)(void*)@new(16u);
 		BatchProgress* result;
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			if (ptr != null)
 			{
 				result = (BatchProgress*)BatchProgressObjectInitialize(ptr, batchProgressDialogWin);
-				flag = true;
+				constructed = true;
 			}
 			else
 			{
 				result = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				delete((void*)ptr);
 			}
@@ -754,7 +750,7 @@ internal partial class Module1
 	}
 
 	[FixedAddressValueType]
-	internal static int ao;
+	internal static int domainUninitialized;
 
 	[FixedAddressValueType]
 	internal static Progress.State ar;
@@ -766,7 +762,7 @@ internal partial class Module1
 	internal static Progress.State ax;
 
 	[FixedAddressValueType]
-	internal static int az;
+	internal static int domainInitialized;
 
 	[FixedAddressValueType]
 	internal static Progress.State bc;
@@ -784,8 +780,8 @@ internal partial class Module1
 	internal static unsafe delegate*<void>* __onexitend_app_domain;
 
 	[FixedAddressValueType]
-	internal static unsafe void* cu;
+	internal static unsafe void* atExitLockHandle;
 
 	[FixedAddressValueType]
-	internal static int cv;
+	internal static int atExitLockRefCount;
 }
