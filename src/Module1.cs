@@ -713,38 +713,38 @@ internal partial class Module1
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe void hr(BridaTixPreferences* _0, __CFString* key, void* value, __CFString* applicationID)
+	internal static unsafe void SetPreferenceValue(BridaTixPreferences* preferences, __CFString* key, void* value, __CFString* applicationID)
 	{
-		__CFDictionary* ptr = (__CFDictionary*)*(int*)((nint)_0 + 36L);
-		if (ptr != null)
+		__CFDictionary* dictionary = (__CFDictionary*)*(int*)((nint)preferences + 36L);
+		if (dictionary != null)
 		{
 			if (value != null)
 			{
-				CFDictionarySetValue(ptr, (void*)key, value);
+				CFDictionarySetValue(dictionary, key, value);
 			}
 			else
 			{
-				CFDictionaryRemoveValue(ptr, (void*)key);
+				CFDictionaryRemoveValue(dictionary, key);
 			}
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ht(BridaTixPreferences* _0, __CFString* key, __CFString* applicationID, bool* keyExistsAndHasValidFormat)
+	internal static unsafe bool GetPreferenceBoolean(BridaTixPreferences* preferences, __CFString* key, __CFString* applicationID, bool* keyExistsAndHasValidFormat)
 	{
-		__CFBoolean* ptr = (__CFBoolean*)CFDictionaryGetValue((__CFDictionary*)*(int*)((nint)_0 + 36L), (void*)key);
+		__CFBoolean* boolean = (__CFBoolean*)CFDictionaryGetValue((__CFDictionary*)*(int*)((nint)preferences + 36L), key);
 		bool result = false;
-		if (ptr != null)
+		if (boolean != null)
 		{
 			if (keyExistsAndHasValidFormat != null)
 			{
-				*(sbyte*)keyExistsAndHasValidFormat = 1;
+				*keyExistsAndHasValidFormat = true;
 			}
-			result = (0 != CFBooleanGetValue(ptr));
+			result = (0 != CFBooleanGetValue(boolean));
 		}
 		else if (keyExistsAndHasValidFormat != null)
 		{
-			*(sbyte*)keyExistsAndHasValidFormat = 0;
+			*keyExistsAndHasValidFormat = false;
 		}
 		return result;
 	}
