@@ -12,7 +12,7 @@ public partial class BatchDialogWin {
 	// ******** 《 Sub-views and tooltips 》 ********
 
 	unsafe private void InitializeDialog() {
-		AddToolTipsFromConotrol(this, toolTip);
+		AddToolTipsFromControl(this, toolTip);
 
 		mFileResizeView = new BatchResizeViewWin(&mSettings->file.resize);
 		fileResizePane.Controls.Add(mFileResizeView);
@@ -25,11 +25,11 @@ public partial class BatchDialogWin {
 		mJpegJpegOptionsView = new BatchJpegOptionsViewWin(&mSettings->jpeg.quality);
 		jpegOptionsPane.Controls.Add(mJpegJpegOptionsView);
 
-		AddToolTipsFromConotrol(mFileResizeView, mFileResizeView.GetToolTip());
-		AddToolTipsFromConotrol(mFileJpegOptionsView, mFileJpegOptionsView.GetToolTip());
-		AddToolTipsFromConotrol(mFileTiffOptionsView, mFileTiffOptionsView.GetToolTip());
-		AddToolTipsFromConotrol(mJpegResizeView, mJpegResizeView.GetToolTip());
-		AddToolTipsFromConotrol(mJpegJpegOptionsView, mJpegJpegOptionsView.GetToolTip());
+		AddToolTipsFromControl(mFileResizeView, mFileResizeView.GetToolTip());
+		AddToolTipsFromControl(mFileJpegOptionsView, mFileJpegOptionsView.GetToolTip());
+		AddToolTipsFromControl(mFileTiffOptionsView, mFileTiffOptionsView.GetToolTip());
+		AddToolTipsFromControl(mJpegResizeView, mJpegResizeView.GetToolTip());
+		AddToolTipsFromControl(mJpegJpegOptionsView, mJpegJpegOptionsView.GetToolTip());
 
 		// the stack presets follow the fixed items, by name
 		foreach (string file in BatchSettings.GetFolderFiles(BatchSettings.GetStackPresetFolder(), false)) {

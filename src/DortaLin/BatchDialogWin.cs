@@ -136,7 +136,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 			stackPopup.SelectedIndex = mSettings->stackRecord.eventIndex;
 		} else {
 			unsafe {
-				std.StdString *eventName = (std.StdString *) &mSettings->stackRecord.eventName;
+				std.StdString *eventName = &mSettings->stackRecord.eventName;
 				string eventNameStr = new string(StdInterop.StdCStr(eventName), 0, (int) StdInterop.StdSize(eventName), new UTF8Encoding(true, true));
 				z = 0;
 				for (y = stack + 1; y < stackPopup.Items.Count; y++) {
@@ -150,14 +150,14 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 				mSettings->stackRecord.eventIndex = z;
 				stackPopup.SelectedIndex = z;
 				if (z == 0) {
-					StdInterop.StdClear((std.StdString *) &mSettings->stackRecord.eventName);
+					StdInterop.StdClear(&mSettings->stackRecord.eventName);
 				}
 			}
 		}
 
 		srcTypePopup.SelectedIndex = mSettings->src.type;
 		unsafe {
-			std.StdString *path = (std.StdString *) &mSettings->src.path;
+			std.StdString *path = &mSettings->src.path;
 			string str = new string(StdInterop.StdCStr(path), 0, (int) StdInterop.StdSize(path), new UTF8Encoding(true, true));
 			srcPathText.Text = str;
 		}
@@ -166,23 +166,20 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 
 		dstTypePopup.SelectedIndex = mSettings->dst.type;
 		unsafe {
-			std.StdString *path = (std.StdString *) &mSettings->dst.path;
+			std.StdString *path = &mSettings->dst.path;
 			string str = new string(StdInterop.StdCStr(path), 0, (int) StdInterop.StdSize(path), new UTF8Encoding(true, true));
 			dstPathText.Text = str;
 		}
 		dstFoldersCheckbox.Checked = mSettings->dst.folders;
 		SetDstTabEnabled();
 
-		for (x = 0; mNamingViews != null; ++x) {
-			if (x >= mNamingViews.Length) {
-				break;
-			}
+		for (x = 0; mNamingViews != null && x < mNamingViews.Length; ++x) {
 			BatchNamingViewWin view = mNamingViews[x];
 			if (view != null) {
 				namingViewPane.Controls.Remove(view);
 			}
 		}
-		mNamingViews = new BatchNamingViewWin[6];
+		mNamingViews = new BatchNamingViewWin[BatchSettings.kMaxNamings];
 		BatchNamingViewWin it = null;
 		for (z = 0; z < mSettings->GetNamingCount(); z++) {
 			BatchSettings.BatchNaming *naming = mSettings->GetNaming(z);
@@ -206,7 +203,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 		watermarkJpegOnlyCheckbox.Checked = mSettings->watermark.jpegOnly;
 		watermarkPositionPopup.SelectedIndex = mSettings->watermark.position;
 		unsafe {
-			std.StdString *path = (std.StdString *) &mSettings->watermark.path;
+			std.StdString *path = &mSettings->watermark.path;
 			string str = new string(StdInterop.StdCStr(path), 0, (int) StdInterop.StdSize(path), new UTF8Encoding(true, true));
 			watermarkPathText.Text = str;
 		}
@@ -267,7 +264,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 	unsafe private void SetFilePaneEnabled() {
 		bool enable = (mSettings->src.type == 0 && mSettings->dst.type == 0);
 		fileGroupbox.Enabled = enable;
-		fileFlattenCheckbox.Enabled = (mSettings->file.type == 3) ^ true;
+		fileFlattenCheckbox.Enabled = (mSettings->file.type != 3);
 		mFileResizeView.SetEnabled(enable);
 		mFileJpegOptionsView.Visible = (mSettings->file.type == 3);
 		mFileTiffOptionsView.Visible = (mSettings->file.type == 2);
@@ -309,7 +306,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 
 	// 'control' argument precedes 'toolTip' argument since 'this.toolTip==toolTip' usually.
 
-	protected void AddToolTipsFromConotrol(Control control, ToolTip toolTip) {
+	protected void AddToolTipsFromControl(Control control, ToolTip toolTip) {
 		if (control != null) {
 			int count = 0;
 			string toolTipText = toolTip.GetToolTip(control);
@@ -327,7 +324,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 			if (controls != null) {
 				count = controls.Count;
 				for (int x = 0; x < count; ++x) {
-					AddToolTipsFromConotrol(controls[x], toolTip);
+					AddToolTipsFromControl(controls[x], toolTip);
 				}
 			}
 		}
@@ -398,10 +395,10 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 		UpdateNamingSampleText();
 		SetNamingTabEnabled();
 		AssignTabIndexes();
-		AddToolTipsFromConotrol(newView, newView.GetToolTip());
+		AddToolTipsFromControl(newView, newView.GetToolTip());
 		return newView;
 	}
-	// addBatchNamingViewAfter() とは逆順の工程になる
+	// AddBatchNamingViewAfter() とは逆順の工程になる
 	unsafe public void DelBatchNamingView(BatchNamingViewWin view) {
 
 		int index, end;
@@ -442,8 +439,8 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 
 	public void AssignTabIndexes()
 	{
-		int naming_count = mNamingViews.Length;
-		for (int x = 0; x < naming_count; ++x) {
+		int capacity = mNamingViews.Length;
+		for (int x = 0; x < capacity; ++x) {
 			BatchNamingViewWin it = mNamingViews[x];
 			if (it != null) {
 				it.TabIndex = x;
@@ -979,12 +976,12 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 		FolderBrowserDialog dialog = new FolderBrowserDialog();
 
 		unsafe {
-			std.StdString *path = (std.StdString *) &mSettings->src.path;
+			std.StdString *path = &mSettings->src.path;
 			dialog.SelectedPath = new string(StdInterop.StdCStr(path), 0, (int) StdInterop.StdSize(path), new UTF8Encoding(true, true));
 		}
 		if (dialog.ShowDialog() == DialogResult.OK) {
 			srcPathText.Text = dialog.SelectedPath;
-			StdInterop.SystemToStdString(dialog.SelectedPath, (std.StdString *) &mSettings->src.path);
+			StdInterop.SystemToStdString(dialog.SelectedPath, &mSettings->src.path);
 		}
 	}
 	unsafe private void srcFoldersCheckbox_CheckedChanged(object sender, System.EventArgs e) {
@@ -1001,12 +998,12 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 		FolderBrowserDialog dialog = new FolderBrowserDialog();
 
 		unsafe {
-			std.StdString *path = (std.StdString *) &mSettings->dst.path;
+			std.StdString *path = &mSettings->dst.path;
 			dialog.SelectedPath = new string(StdInterop.StdCStr(path), 0, (int) StdInterop.StdSize(path), new UTF8Encoding(true, true));
 		}
 		if (dialog.ShowDialog() == DialogResult.OK) {
 			dstPathText.Text = dialog.SelectedPath;
-			StdInterop.SystemToStdString(dialog.SelectedPath, (std.StdString *) &mSettings->dst.path);
+			StdInterop.SystemToStdString(dialog.SelectedPath, &mSettings->dst.path);
 		}
 	}
 	unsafe private void dstFoldersCheckbox_CheckedChanged(object sender, System.EventArgs e) {
@@ -1022,8 +1019,7 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 	}
 
 	unsafe private void jpegAdditionalCheckbox_CheckedChanged(object sender, System.EventArgs e) {
-		bool check = jpegAdditionalCheckbox.Checked;
-		mSettings->jpeg.enable = check;
+		mSettings->jpeg.enable = jpegAdditionalCheckbox.Checked;
 		SetJpegPaneEnabled();
 		SetWatermarkTabEnabled();
 	}
@@ -1042,13 +1038,13 @@ public partial class BatchDialogWin : System.Windows.Forms.Form {
 		OpenFileDialog dialog = new OpenFileDialog();
 
 		unsafe {
-			std.StdString *path = (std.StdString *) &mSettings->watermark.path;
+			std.StdString *path = &mSettings->watermark.path;
 			dialog.FileName = new string(StdInterop.StdCStr(path), 0, (int) StdInterop.StdSize(path), new UTF8Encoding(true, true));
 		}
 		dialog.Filter = "Photoshop;PNG (*.psd;*.png)|*.psd;*.png";
 		if (dialog.ShowDialog() == DialogResult.OK) {
 			watermarkPathText.Text = dialog.FileName;
-			StdInterop.SystemToStdString(dialog.FileName, (std.StdString *) &mSettings->watermark.path);
+			StdInterop.SystemToStdString(dialog.FileName, &mSettings->watermark.path);
 		}
 	}
 
