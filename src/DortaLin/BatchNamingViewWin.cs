@@ -35,7 +35,7 @@ namespace DortaLin
 			int nameViewCount = mDialog.CountNamingViews();
 			nameEdit.Enabled						= enable && BatchSettings.IsNamingEditable( mSettings );
 			nameType.Enabled						= enable;
-			addButton.Enabled						= enable && (nameViewCount < 6);
+			addButton.Enabled						= enable && (nameViewCount < BatchSettings.kMaxNamings);
 			delButton.Enabled						= enable && (nameViewCount > 1);
 		}
 
@@ -46,7 +46,7 @@ namespace DortaLin
 				BatchSettings.SetNamingType( settings, type );
 			nameType.SelectedIndex					= type;
 			
-			std.StdString* data						= (std.StdString*)((sbyte*)mSettings + 8);
+			std.StdString* data						= &mSettings->text;
 			nameEdit.Text							= new String( StdInterop.StdCStr( data ), 0, (int)( StdInterop.StdSize( data ) ), new System.Text.UTF8Encoding( true, true ) );
 			nameEdit.Enabled						= BatchSettings.IsNamingEditable( mSettings );
 			nameEdit.MaxLength						= 32;
@@ -73,8 +73,7 @@ namespace DortaLin
 				InitializeComponent();
 				
 				Assembly assembly					= Assembly.GetExecutingAssembly();
-				string appName						= assembly.GetName().Name;
-				ResourceManager resources			= new ResourceManager( "DortaLin." + "Miscellaneous", assembly );
+				ResourceManager resources			= new ResourceManager( "DortaLin.Miscellaneous", assembly );
 				
 				addButton.Image						= (Image)resources.GetObject( "button_add" );
 				delButton.Image						= (Image)resources.GetObject( "button_del" );
@@ -95,7 +94,7 @@ namespace DortaLin
 		/// <summary> 
 		/// Clean up any resources being used.
 		/// </summary>
-		private new void Dispose()
+		private void DisposeCode()
 		{
 			if (components != null) 
 			{
@@ -124,7 +123,7 @@ namespace DortaLin
 			resources.ApplyResources(this.nameEdit, "nameEdit");
 			this.nameEdit.Name = "nameEdit";
 			this.toolTip.SetToolTip(this.nameEdit, resources.GetString("nameEdit.ToolTip"));
-			this.nameEdit.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.namdEdit_KeyPress);
+			this.nameEdit.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.nameEdit_KeyPress);
 			this.nameEdit.TextChanged += new System.EventHandler(this.nameEdit_TextChanged);
 			this.nameEdit.KeyDown += new System.Windows.Forms.KeyEventHandler(this.nameEdit_KeyDown);
 			// 
@@ -178,7 +177,7 @@ namespace DortaLin
 
 		private unsafe void nameEdit_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			StdInterop.SystemToStdString( nameEdit.Text, (std.StdString*)( (sbyte*)mSettings + 8 ) );
+			StdInterop.SystemToStdString( nameEdit.Text, &mSettings->text );
 			mDialog.UpdateNamingSampleText();
 		}
 
@@ -224,17 +223,17 @@ namespace DortaLin
 					case System.Windows.Forms.Keys.NumPad7:
 					case System.Windows.Forms.Keys.NumPad8:
 					case System.Windows.Forms.Keys.NumPad9:
-						mIsNonNumeric	= (nameEdit.TextLength >= 8) ? true : false;
+						mIsNonNumeric	= (nameEdit.TextLength >= 8);
 						return;
 					default:
 						break;
 				}
 				System.Windows.Forms.Keys key = e.KeyCode;
-				mIsNonNumeric = ( ( key == System.Windows.Forms.Keys.Delete ) || ( key == System.Windows.Forms.Keys.Back ) )? false : true;
+				mIsNonNumeric = ( key != System.Windows.Forms.Keys.Delete ) && ( key != System.Windows.Forms.Keys.Back );
 			}
 		}
 
-		private unsafe void namdEdit_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private unsafe void nameEdit_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			if ( mSettings->type == 3 && mIsNonNumeric )
 				e.Handled	= true;
@@ -246,7 +245,7 @@ namespace DortaLin
 			{
 				try
 				{
-					Dispose();
+					DisposeCode();
 				}
 				finally
 				{

@@ -85,7 +85,7 @@ public abstract class UiTest
 	{
 		Call(view, edit + "_KeyDown", null, new KeyEventArgs(key));
 		KeyPressEventArgs press = new KeyPressEventArgs(character);
-		Call(view, (edit == "nameEdit" ? "namdEdit" : edit) + "_KeyPress", null, press);
+		Call(view, edit + "_KeyPress", null, press);
 		return !press.Handled;
 	}
 }
