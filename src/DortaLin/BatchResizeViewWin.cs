@@ -74,7 +74,7 @@ namespace DortaLin
 
 		public unsafe void SetResizeEnabled()
 		{
-			bool resizeEnable						= ( *( (byte*)mOptions ) != 0 );
+			bool resizeEnable						= mOptions->resize;
 			widthTitle.Enabled						= resizeEnable;
 			widthEdit.Enabled						= resizeEnable;
 			widthType.Enabled						= resizeEnable;
@@ -88,7 +88,7 @@ namespace DortaLin
 		
 		public unsafe void SetProfileEnabled()
 		{
-			profileNamePopup.Enabled				= ( *( (byte*)mOptions + 36 ) != 0 );
+			profileNamePopup.Enabled				= mOptions->convertProfile;
 		}
 		
 		public ToolTip GetToolTip()
@@ -102,7 +102,7 @@ namespace DortaLin
 		/// <summary> 
 		/// Clean up any resources being used.
 		/// </summary>
-		private new void Dispose()
+		private void DisposeCode()
 		{
 			if ( components != null ) 
 			{
@@ -300,19 +300,19 @@ namespace DortaLin
 		
 		private unsafe void resizeCheckbox_CheckedChanged(object sender, System.EventArgs e)
 		{
-			*( (byte*)mOptions )					= ( resizeCheckbox.Checked )? (byte)1 : (byte)0;
+			mOptions->resize						= resizeCheckbox.Checked;
 			SetResizeEnabled();
 		}
 
 		private unsafe void convertProfileCheckbox_CheckedChanged(object sender, System.EventArgs e)
 		{
-			*( (byte*)mOptions + 36 )				= ( convertProfileCheckbox.Checked )? ( (byte)1 ) : ( (byte)0 );
+			mOptions->convertProfile				= convertProfileCheckbox.Checked;
 			SetProfileEnabled();
 		}
 
 		private unsafe void embedProfileCheckbox_CheckedChanged(object sender, System.EventArgs e)
 		{
-			*((byte*)mOptions + 37)					= ( embedProfileCheckbox.Checked )? (byte)1 : (byte)0;
+			mOptions->embedProfile					= embedProfileCheckbox.Checked;
 		}
 
 		private unsafe void profileNamePopup_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -320,7 +320,7 @@ namespace DortaLin
 			int tag									= profileNamePopup.SelectedIndex;
 			if ( tag >= 0 )
 			{
-				StdInterop.SystemToStdString( profileNamePopup.Items[tag].ToString(), (std.StdString*)( (sbyte*)mOptions + 40 ) );
+				StdInterop.SystemToStdString( profileNamePopup.Items[tag].ToString(), &mOptions->profileName );
 			}
 		}
 		
@@ -394,7 +394,7 @@ namespace DortaLin
 		
 		private unsafe void widthEdit_KeyDown(object sender, KeyEventArgs e)
 		{
-			mWidthValid								= IsKeyValid( e, widthEdit.Text, (int)mOptions->widthUnits );
+			mWidthValid								= IsKeyValid( e, widthEdit.Text, mOptions->widthUnits );
 		}
 
 		private void widthEdit_KeyPress(object sender, KeyPressEventArgs e)
@@ -404,7 +404,7 @@ namespace DortaLin
 
 		private unsafe void heightEdit_KeyDown(object sender, KeyEventArgs e)
 		{
-			mHeightValid							= IsKeyValid( e, heightEdit.Text, (int)mOptions->heightUnits );
+			mHeightValid							= IsKeyValid( e, heightEdit.Text, mOptions->heightUnits );
 		}
 		
 		private void heightEdit_KeyPress(object sender, KeyPressEventArgs e)
@@ -428,7 +428,7 @@ namespace DortaLin
 			{
 				try
 				{
-					Dispose();
+					DisposeCode();
 				}
 				finally
 				{
