@@ -52,7 +52,7 @@ namespace DortaLin {
 			qualitySlider.Value = (*mQuality);
 		}
 
-		public void SetEnabled(bool/*!*/ enable) {
+		public void SetEnabled(bool enable) {
 			this.Enabled = enable;
 		}
 		
@@ -126,7 +126,7 @@ namespace DortaLin {
 		}
 		//-------------------------------------------------------------------------
 
-		private unsafe void qualityEdit_TextChanged(object/*!*/ sender, System.EventArgs/*!*/ e) {
+		private unsafe void qualityEdit_TextChanged(object sender, System.EventArgs e) {
 			NativeGlobals.SystemStringToInt(qualityEdit.Text, mQuality);
 			if ((*mQuality) < 0) {
 				(*mQuality) = 0;
@@ -140,14 +140,14 @@ namespace DortaLin {
 			qualitySlider.Value = (*mQuality);
 		}
 		//-------------------------------------------------------------------------
-		private unsafe void qualitySlider_Scroll(object/*!*/ sender, System.EventArgs/*!*/ e) {
+		private unsafe void qualitySlider_Scroll(object sender, System.EventArgs e) {
 			(*mQuality) = qualitySlider.Value;
 			// This raises TextChanged, which parses the same number back and sets the slider to
 			// the value it already has.
 			qualityEdit.Text = Convert.ToString((*mQuality));
 		}
 		//-------------------------------------------------------------------------
-		private void qualityEdit_KeyDown(object/*!*/ sender, System.Windows.Forms.KeyEventArgs/*!*/ e) {
+		private void qualityEdit_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
 			// Every key starts out rejected. Only unshifted digits from either row, Backspace and
 			// Delete clear the flag, so letters and shifted digits are blocked.
 			mIsInvalid = true;
@@ -163,13 +163,13 @@ namespace DortaLin {
 			}
 		}
 
-		private void qualityEdit_KeyPress(object/*!*/ sender, System.Windows.Forms.KeyPressEventArgs/*!*/ e) {
+		private void qualityEdit_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
 			// KeyDown runs before KeyPress for the same key, so this suppresses the character
 			// KeyDown rejected.
 			e.Handled = mIsInvalid;
 		}
 
-		private unsafe void qualityEdit_Leave(object/*!*/ sender, System.EventArgs/*!*/ e) {
+		private unsafe void qualityEdit_Leave(object sender, System.EventArgs e) {
 			// Simply restore widget to last-known-good value
 			qualityEdit.Text = Convert.ToString((*mQuality));
 		}

@@ -62,7 +62,7 @@ namespace DortaLin {
 			}
 		}
 
-		#region Hand-unported
+		#region Result
 		//=========================================================================
 
 		public int GetResult() {
@@ -170,23 +170,23 @@ namespace DortaLin {
 
 		//=========================================================================
 		private void abortButton_Click(object sender, EventArgs e) {
-			mResult = (int)kPathAbort;
+			mResult = kPathAbort;
 			Close();
 		}
 		private void renameThisButton_Click(object sender, EventArgs e) {
-			mResult =  (int)kPathRename;
+			mResult = kPathRename;
 			Close();
 		}
 		private void renameAllButton_Click(object sender, EventArgs e) {
-			mResult =  (int)kPathRenameAll;
+			mResult = kPathRenameAll;
 			Close();
 		}
 		private void overwriteThisButton_Click(object sender, EventArgs e) {
-			mResult =  (int)kPathOverwrite;
+			mResult = kPathOverwrite;
 			Close();
 		}
 		private void overwriteAllButton_Click(object sender, EventArgs e) {
-			mResult =  (int)kPathOverwriteAll;
+			mResult = kPathOverwriteAll;
 			Close();
 		}
 		//=========================================================================

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;
 
-using System.Runtime.InteropServices;
 
 #endregion
 
@@ -30,7 +29,7 @@ namespace DortaLin
 		private System.ComponentModel.IContainer components;
 		#region BatchNamingView methods
 
-		public unsafe void SetEnabled( [MarshalAs (UnmanagedType.U1)] bool enable )			
+		public unsafe void SetEnabled( bool enable )			
 		{
 			int nameViewCount = mDialog.CountNamingViews();
 			nameEdit.Enabled						= enable && BatchSettings.IsNamingEditable( mSettings );

@@ -57,7 +57,7 @@ namespace DortaLin {
 			base.Show();
 		}
 
-		public bool/*!*/ SetSubProgress(int percent) {
+		public bool SetSubProgress(int percent) {
 			progressBar.Style = ProgressBarStyle.Continuous;
 			// Each document gets 100 bar units. With 2 of 5 done and percent 40, the bar runs to
 			// 500 and sits at 240, which is 48%. The sum done*100+percent must stay between 0 and
@@ -73,7 +73,7 @@ namespace DortaLin {
 			return !mCanceled;
 		}
 
-		public bool/*!*/ SetProgress(int done, int total) {
+		public bool SetProgress(int done, int total) {
 			//* Update text
 			progressText.Text = String.Format(mProgressFormat, done, total);
 			mTotal = total;
@@ -82,7 +82,7 @@ namespace DortaLin {
 			return SetSubProgress(0);
 		}
 		
-		unsafe public void SetDocumentName(std.StdString*/*!*/ name) {
+		unsafe public void SetDocumentName(std.StdString* name) {
 			BringToFront();
 			// The native bytes are decoded as UTF-8 with invalid-byte errors turned on, so a
 			// malformed name throws instead of being shown with replacement characters.

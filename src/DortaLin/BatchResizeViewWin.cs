@@ -7,7 +7,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using System.Resources;
-using System.Runtime.InteropServices;
 
 #endregion
 
@@ -65,7 +64,7 @@ namespace DortaLin
 		}
 
 
-		public void SetEnabled( [MarshalAs (UnmanagedType.U1)] bool enable )
+		public void SetEnabled( bool enable )
 		{
 			this.Enabled							= enable;
 			SetResizeEnabled();

@@ -43,11 +43,10 @@ namespace DortaLin {
 		public unsafe void InitializeControls() {
 			// Only 1 counts as checked. Any other stored value shows unchecked and is left as it
 			// is until the box is toggled.
-			bool check = (*mCompression == 1);
-			lzwCheckbox.Checked = (bool)check;
+			lzwCheckbox.Checked = (*mCompression == 1);
 		}
 
-		public void SetEnabled(bool/*!*/ enable) {
+		public void SetEnabled(bool enable) {
 			this.Enabled = enable;
 		}
 		
@@ -99,13 +98,7 @@ namespace DortaLin {
 		}
 
 		private unsafe void lzwCheckbox_CheckedChanged(object sender, System.EventArgs e) {
-			int val;
-			if (lzwCheckbox.Checked == false) {
-				val = 0;
-			} else {
-				val = 1;
-			}
-			*mCompression = val;
+			*mCompression = lzwCheckbox.Checked ? 1 : 0;
 		}
 		//=========================================================================
 		protected override unsafe void Dispose(bool disposing) {
